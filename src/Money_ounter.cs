@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Redraws the player's gold every frame.
+/// </summary>
+public class MoneyСounter : MonoBehaviour
+{
+
+    [SerializeField][Tooltip("Текст значение денег")] private Text _textGold; // текст значение денег
+    private void Update()
+    {
+        _textGold.text = "" + SingletonBase<Player>.Instance.NowGold();
+    }
+}
