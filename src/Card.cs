@@ -77,7 +77,7 @@ public class Card : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
         _textSubTitle.text = cardProperty.SubTitle;
         _textDesc.text = cardProperty.Description;
         _timeDebuf = cardProperty.TimeDebuf;
-        if (_typeCard == TypeCard.waitEnemy)
+        if (_typeCard == TypeCard.stopEnemy)
         {
             _imageIcon.sprite = _spriteStop;
         }
@@ -165,7 +165,7 @@ public class Card : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
         {
             Destroy(_objEmeny.gameObject);
         }
-        if (_typeCard == TypeCard.waitEnemy)
+        if (_typeCard == TypeCard.stopEnemy)
         {
             _objEnemy.StopTime(_timeDebuf);
         }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Data asset for one card, made from the Create menu.
 /// </summary>
 [CreateAssetMenu(fileName ="Card", menuName = "Objectivies/Card", order = 51)]
-public class CardProperty : ScriptableObject
+public partial class CardProperty : ScriptableObject
 {
     public Sprite SpriteImageView;
     public string Title;
