@@ -55,7 +55,7 @@ public static class Game
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException or FormatException or NullReferenceException or ArgumentException)
+        catch (Exception e)
         {
             Console.WriteLine("cannot do: " + line + " (" + e.Message + ")");
         }
