@@ -177,11 +177,7 @@ namespace UnityEngine
         }
     }
 
-    public struct RaycastHit
-    {
-        public Collider collider;
-        public float distance;
-    }
+    public struct RaycastHit { public Collider collider; }
 
     public static class Physics
     {
@@ -208,7 +204,7 @@ namespace UnityEngine
                 if (near <= far)
                 {
                     maxDistance = near;
-                    hitInfo = new RaycastHit { collider = c, distance = near };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;
