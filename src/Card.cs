@@ -121,6 +121,10 @@ public class Card : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
 
         canvasGroup.alpha = 1;
         canvasGroup.blocksRaycasts = true;
+        if (_enemy != null)
+        {
+            _enemy.UnLocked();
+        }
 
         Vector3 vLocal = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Ray2D ray = new Ray2D((Vector2)vLocal, Vector2.zero);
@@ -165,11 +169,11 @@ public class Card : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
         {
             Destroy(_objEmeny.gameObject);
         }
-        if (_typeCard == TypeCard.stopEnemy)
+        if (_typeCard == TypeCard.stopEnemy && _objEnemy != null)
         {
             _objEnemy.StopTime(_timeDebuf);
         }
-        if (_typeCard == TypeCard.backupEnemy)
+        if (_typeCard == TypeCard.backupEnemy && _objEnemy != null)
         {
             _objEnemy.ForwardMove(_timeDebuf);
         }

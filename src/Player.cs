@@ -86,10 +86,14 @@ public class Player : SingletonBase<Player>
     }
 
     /// <summary>
-    /// Infections stack: each adds its drain and restarts the one shared timer.
+    /// Infections stack while one runs: each adds its drain and restarts the one shared timer.
     /// </summary>
     public void VirusInfection(int gold, float time)
     {
+        if (_timerVirusInfection.IsFinished)
+        {
+            _countTakesGoldPerSecond = 0;
+        }
         _timerVirusInfection.Start(time);
         _countTakesGoldPerSecond += gold;
     }

@@ -25,6 +25,7 @@ public class SettingsAudio : MonoBehaviour
     {
         if (_audioMusicSlider.value != _audioMusicVolume)
         {
+            _audioMusicSlider.onValueChanged.RemoveListener(ChangeVolume);
             _audioMusicSlider.onValueChanged.AddListener(ChangeVolume);
         }
     }
@@ -41,6 +42,7 @@ public class SettingsAudio : MonoBehaviour
         // Reverses the decibel formula for the slider, so a stored -20 dB shows as 0.1 and the
         // default of 1 shows as 0 dB.
         _audioMusicSlider.value = Mathf.Pow(10, _audioMusicVolume / _multiplierVolume);
+        _audioMixerMusic.audioMixer.SetFloat(VolumeParametr, _audioMusicVolume);
     }
 
     private void OnDisable()

@@ -32,6 +32,7 @@ namespace UnityEngine.Events
     {
         readonly List<Action<T0>> calls = new();
         public void AddListener(Action<T0> call) => calls.Add(call);
+        public void RemoveListener(Action<T0> call) => calls.Remove(call);
         public void Invoke(T0 arg0)
         {
             foreach (var call in calls.ToArray()) call(arg0);

@@ -161,13 +161,18 @@ public class JobTests : Play
     [Fact]
     public void MusicVolumeGoesToTheMixerInDecibelsAndIsShownAgainAtTheNextStart()
     {
-        Run("slide Music 0.1");
+        Run("slide Music 0.1", "wait 1");
+        Assert.Single((System.Collections.IEnumerable)Get(Find<Slider>("Music").onValueChanged, "calls"));
         var mixer = ((AudioMixerGroup)Get(Object.FindObjectsOfType<SettingsAudio>()[0], "_audioMixerMusic")).audioMixer;
         Assert.True(mixer.GetFloat("MusicVolume", out float decibels));
         Assert.Equal(-20, decibels, 3);
         Run("click Exit");
         Game.Start();
         Assert.Equal(0.1f, Find<Slider>("Music").value, 3);
+        Run("slide Music 0", "click Exit");
+        mixer.SetFloat("MusicVolume", 0);
+        Game.Start();
+        Assert.True(mixer.GetFloat("MusicVolume", out decibels) && float.IsNegativeInfinity(decibels));
     }
 
     [Fact]

@@ -68,6 +68,9 @@ public class RuleTests : Play
         Run("wait 1");
         Assert.NotEqual(at, enemy.transform.position);
         Assert.True(step.isPlaying);
+        new GameObject("Wall").AddComponent<BoxCollider2D>().transform.position = new Vector3(700, 400);
+        Run("wait 2", "click FreeCard", "drag Slot1/Card(Clone) 700 400");
+        Assert.Null(GameObject.Find("Slot1/Card(Clone)"));
     }
 
     [Fact]
