@@ -1,9 +1,33 @@
 using UnityEngine;
 
+
 /// <summary>
-/// Card data asset; TimeDebuf is the stop or reverse duration in seconds.
+/// Data asset for one card, made from the Create menu.
 /// </summary>
-public sealed partial class CardProperty : ScriptableObject
+[CreateAssetMenu(fileName ="Card", menuName = "Objectivies/Card", order = 51)]
+public partial class CardProperty : ScriptableObject
 {
-    public Color ColorEnemy = Color.white;
+    public Sprite SpriteImageView;
+    public string Title;
+    public string SubTitle;
+    [TextArea]
+    public string Description;
+    public TypeCard TypeCard;
+    public float TimeDebuf;
+    
+}
+
+/// <summary>
+/// BestiaryCard picks a different icon for each of these values.
+/// </summary>
+public enum TypeCard
+{
+    stopEnemy,
+    backupEnemy,
+    destroyEnemy
+}
+public enum TypeEnemy
+{
+    TakeMoney,
+    InfectsVirus
 }
