@@ -213,7 +213,7 @@ public static class Game
         var canvas = Obj("Canvas").AddComponent<Canvas>().transform;
 
         var gold = Label("Gold", canvas, 50, 570);
-        Add<MoneyСounter>(gold.gameObject, "_textGold", gold);
+        Add<MoneyCounter>(gold.gameObject, "_textGold", gold);
         var damage = Obj("DamageSound");
         damage.AddComponent<AudioSource>();
         damage.AddComponent<AudioDameg>();

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Redraws the player's gold every frame.
 /// </summary>
-public class MoneyСounter : MonoBehaviour
+public class MoneyCounter : MonoBehaviour
 {
 
     [SerializeField][Tooltip("Текст значение денег")] private Text _textGold; // текст значение денег
