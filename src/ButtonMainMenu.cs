@@ -51,7 +51,7 @@ public class ButtonMainMenu : MonoBehaviour, IPointerEnterHandler, IPointerExitH
     /// </summary>
     public void StartScene(int lv)
     {
-        SingletonBase<Pauser>.Instance.UnPause();
+        Pauser.Instance.UnPause();
         SceneManager.LoadScene(lv);
     }
 

@@ -43,10 +43,10 @@ public class BuyCard : MonoBehaviour
     /// </summary>
     public void Bought()
     {
-        if (SingletonBase<SetOfCards>.Instance.CheckFreePlaceHard())
+        if (SetOfCards.Instance.CheckFreePlaceHard())
         {
             // Gold is taken at the rounded-down price, the same amount CheckGold compares against.
-            SingletonBase<Player>.Instance.RemoveGold((int)_price);
+            Player.Instance.RemoveGold((int)_price);
             AddCard();
             // The raise comes after the charge, so the next purchase pays more. With 100 and 50,
             // it pays 150.
@@ -63,12 +63,12 @@ public class BuyCard : MonoBehaviour
         // empty.
         int numberCard = Random.Range(0, _cardProperty.Length); // выбор карты из доступных
         AudioAddCard.Play();
-        SingletonBase<SetOfCards>.Instance.AddCard(_cardPrefab, _cardProperty[numberCard]);
+        SetOfCards.Instance.AddCard(_cardPrefab, _cardProperty[numberCard]);
     }
 
     private void CheckGold()
     {
-        if (SingletonBase<Player>.Instance.NowGold() >= (int)_price)
+        if (Player.Instance.NowGold() >= (int)_price)
         {
             _buttonBuyCard.interactable = true;
         }

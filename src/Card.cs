@@ -160,7 +160,7 @@ public class Card : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
     {
         // The sound plays on a spawned object with a 2-second lifetime, because this card is
         // destroyed below.
-        SingletonBase<Player>.Instance.Damage(AudioAddCard.clip, 2f);
+        Player.Instance.Damage(AudioAddCard.clip, 2f);
         string gameObjName = _objEmeny.name;
         Enemy _objEnemy = _objEmeny.GetComponent<Enemy>();
         Debug.Log("Карта использована на объект: " + gameObjName);

@@ -36,9 +36,9 @@ public class ContinueLv : MonoBehaviour
         StartLv.GoldQuest = _goldQuest;
         StartLv.GeneratomEnemy = _generatomEnemy;
 
-        SingletonBase<StartLv>.Instance.LoadSettingsLv();
+        StartLv.Instance.LoadSettingsLv();
 
-        SingletonBase<Pauser>.Instance.UnPause();
+        Pauser.Instance.UnPause();
         SceneManager.LoadScene(_Lv);
     }
 

@@ -104,13 +104,13 @@ public class Enemy : MonoBehaviour
         {
             if (_typeEnemy == TypeEnemy.InfectsVirus)
             {
-                SingletonBase<Player>.Instance.VirusInfection(_removeGold, _timerRemoveGold);
+                Player.Instance.VirusInfection(_removeGold, _timerRemoveGold);
             }
             if (_typeEnemy == TypeEnemy.TakeMoney)
             {
-                SingletonBase<Player>.Instance.VirusAtack(_removeGold);
+                Player.Instance.VirusAtack(_removeGold);
             }
-            SingletonBase<Player>.Instance.Damage(_audioDamag);
+            Player.Instance.Damage(_audioDamag);
             Destroy(gameObject);
             return;
         }

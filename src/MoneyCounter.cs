@@ -10,6 +10,6 @@ public class MoneyCounter : MonoBehaviour
     [SerializeField][Tooltip("Текст значение денег")] private Text _textGold; // текст значение денег
     private void Update()
     {
-        _textGold.text = "" + SingletonBase<Player>.Instance.NowGold();
+        _textGold.text = "" + Player.Instance.NowGold();
     }
 }

@@ -11,7 +11,7 @@ public abstract class SingletonBase<T> : MonoBehaviour where T : MonoBehaviour
     {
         // The first instance wins; a later duplicate removes only this component and leaves its
         // GameObject alive.
-        if (SingletonBase<T>.Instance != null)
+        if (Instance != null)
         {
             Debug.LogWarning("MonoSingleton: object of type already exists, "
                 + $"instance will be destroyed = {typeof(T).Name}");
@@ -19,7 +19,7 @@ public abstract class SingletonBase<T> : MonoBehaviour where T : MonoBehaviour
             return;
         }
 
-        SingletonBase<T>.Instance = this as T;
+        Instance = this as T;
 
         // Set per object in the inspector, so each singleton chooses whether it survives scene
         // loads.

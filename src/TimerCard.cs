@@ -50,12 +50,12 @@ public class TimerCard : MonoBehaviour
     {
         // The cooldown and the card only happen when the hand has room. Otherwise the click does
         // nothing.
-        if (SingletonBase<SetOfCards>.Instance.CheckFreePlaceHard())
+        if (SetOfCards.Instance.CheckFreePlaceHard())
         {
             StarTimer();
             int rundomCart= Random.Range(0, _cardProperty.Length);
             AudioAddCard.Play();
-            SingletonBase<SetOfCards>.Instance.AddCard(_cardPrefab, _cardProperty[rundomCart]);
+            SetOfCards.Instance.AddCard(_cardPrefab, _cardProperty[rundomCart]);
         }
     }
 }

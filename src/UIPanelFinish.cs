@@ -22,13 +22,13 @@ public class UIPanelFinish : MonoBehaviour
     public void Lose()
     {
         _panelLose.gameObject.SetActive(true);
-        SingletonBase<Pauser>.Instance.StopTime();
+        Pauser.Instance.StopTime();
     }
     
     public void Win()
     {
         _panelWin.gameObject.SetActive(true);
-        SingletonBase<Pauser>.Instance.StopTime();
+        Pauser.Instance.StopTime();
     }
 
 }

@@ -22,7 +22,7 @@ public abstract class Play
         Game.Start();
     }
 
-    protected static Player Player => SingletonBase<Player>.Instance;
+    protected static Player Player => Player.Instance;
 
     protected static void Run(params string[] lines)
     {

@@ -117,10 +117,10 @@ public class RuleTests : Play
     [Fact]
     public void PauserAndStartLvAreKeptAcrossSceneLoadsAndTheLevelsCopiesRemoved()
     {
-        var pauser = SingletonBase<Pauser>.Instance;
-        var startLv = SingletonBase<StartLv>.Instance;
+        var pauser = Pauser.Instance;
+        var startLv = StartLv.Instance;
         Run("click Play");
-        Assert.Same(pauser, SingletonBase<Pauser>.Instance);
+        Assert.Same(pauser, Pauser.Instance);
         Assert.True(pauser != null && startLv != null);
         Assert.Single(Object.FindObjectsOfType<Pauser>());
         Assert.Single(Object.FindObjectsOfType<StartLv>());
