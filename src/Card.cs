@@ -126,8 +126,7 @@ public class Card : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
             _enemy.UnLocked();
         }
 
-        Vector3 vLocal = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        Ray2D ray = new Ray2D((Vector2)vLocal, Vector2.zero);
+        Ray2D ray = new Ray2D((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
         // A zero-direction ray hits only colliders that overlap the point.
         RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 20000);
@@ -156,18 +155,17 @@ public class Card : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
 
     }
 
-    private void UseCard(GameObject _objEmeny )
+    private void UseCard(GameObject _objTarget)
     {
         // The sound plays on a spawned object with a 2-second lifetime, because this card is
         // destroyed below.
         Player.Instance.Damage(AudioAddCard.clip, 2f);
-        string gameObjName = _objEmeny.name;
-        Enemy _objEnemy = _objEmeny.GetComponent<Enemy>();
-        Debug.Log("Карта использована на объект: " + gameObjName);
+        Enemy _objEnemy = _objTarget.GetComponent<Enemy>();
+        Debug.Log("Карта использована на объект: " + _objTarget.name);
         // The destroy card removes any target; the other types need an Enemy component on it.
         if (_typeCard == TypeCard.destroyEnemy)
         {
-            Destroy(_objEmeny.gameObject);
+            Destroy(_objTarget);
         }
         if (_typeCard == TypeCard.stopEnemy && _objEnemy != null)
         {

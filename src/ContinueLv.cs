@@ -21,7 +21,7 @@ public class ContinueLv : MonoBehaviour
         if (_inputTask != null)
         {
             // Empty or unparsable text yields 0, which the floor below raises to 5000.
-            int.TryParse(_inputTask.text.ToString(), out _goldQuest);
+            int.TryParse(_inputTask.text, out _goldQuest);
         }
         if (_goldQuest < 5000)
         {

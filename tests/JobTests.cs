@@ -1,4 +1,4 @@
-// One short test a job of ../shared/JOBS.md, through the example's scenes as a user plays them.
+// One short test for each thing a player does, through the example's scenes as a user plays them.
 using System;
 using System.IO;
 using TMPro;
